@@ -55,6 +55,7 @@ namespace Split
                 }
                 catch (EndOfStreamException)
                 {
+                    _writer?.Dispose();
                     Console.WriteLine("File was splitted to {0} parts", partsCount);
                 }
             }

@@ -18,7 +18,7 @@ namespace Split
                 var splitter = new SplitFile();
                 splitter.Do(fileName, partSize);
             }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 Console.WriteLine("\n{0}", ex.Message);
             }

@@ -58,6 +58,10 @@ namespace Split
                     _writer?.Dispose();
                     Console.WriteLine("File was splitted to {0} parts", partsCount);
                 }
+                finally
+                {
+                    _writer?.Dispose();
+                }
             }
         }
 
